@@ -1,0 +1,8 @@
+using System.Data;
+
+namespace domain.client
+{
+    public class ClientResponse : DataTable
+    {
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="framework.web.cuenta.MvcApplication" Language="C#" %>
